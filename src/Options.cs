@@ -89,7 +89,7 @@ namespace Console
 			Stream.Close();
 			// The XML copy is written after the text file and is never read when the dialog opens;
 			// it mirrors the same three columns per Link element.
-			saveXML(System.IO.Path.Combine(path,"Console.xml").ToString());
+			saveXML(System.IO.Path.Combine(path,"Console.xml"));
 		}
 		private void saveXML(string filename)
 		{
